@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Calrobex;
 using UnityEngine;
 
 public class DataCenter : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using LitJson;
-using DataClass;
+using static DataClass;
 
 public class GameSceneController : MonoBehaviour
 {

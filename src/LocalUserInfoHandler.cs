@@ -1,6 +1,6 @@
 using System.IO;
 using UnityEngine;
-using DataClass;
+using static DataClass;
 using LitJson;
 
 /// <summary>

@@ -57,6 +57,23 @@ public partial class UIBase : MonoBehaviour
         StartCoroutine(IHide());
     }
 
+    /// <summary>
+    /// 显示效果，子类重写
+    /// </summary>
+    protected virtual IEnumerator IShow()
+    {
+        yield break;
+    }
+
+    /// <summary>
+    /// 隐藏效果，默认直接隐藏
+    /// </summary>
+    protected virtual IEnumerator IHide()
+    {
+        go_Menu.SetActive(false);
+        yield break;
+    }
+
     #endregion
 
     #region 调度消息方法

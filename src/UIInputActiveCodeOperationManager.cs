@@ -22,11 +22,11 @@ public class UIInputActiveCodeOperationManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Does nothing as written.
+    /// Sends the chosen gender and the typed activation code to the server.
     /// </summary>
     public void OnBtnOKClick()
     {
-
+        DataCenter.ActivationCodeRegist_Request(MD_Net.Gender, keyBoardTool.GetInputCode());
     }
 
     public void OnBtnExitClick()
