@@ -126,7 +126,7 @@ public static class Host
         if (c is UIBase b) b.uiType = Enum.Parse<ALNOZOMsgEnum.UIType>(type.Name);
         if (Get(c, "go_Menu") is GameObject menu)
             foreach (FieldInfo f in type.GetFields(Fields))
-                if (f.GetValue(c) is Component part && part.gameObject.parent == c.gameObject && part is not Transform) part.gameObject.parent = menu;
+                if (f.GetValue(c) is Component part && part.gameObject.parent == c.gameObject) part.gameObject.parent = menu;
         return c;
     }
 
@@ -179,10 +179,11 @@ public static class Host
         sb.AppendLine("screen: " + (UIBase.curretnUI ? UIBase.curretnUI.uiType.ToString() : "none") + ", selected: " + (selected ? selected.name : "none"));
         foreach (GameObject g in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>())
         {
-            string parts = string.Concat(g.GetComponents<Component>().Select(Describe));
+            string parts = string.Concat(g.GetComponents<Component>().Select(Describe)) + (g.name.EndsWith("go_Menu") ? " shown" : string.Empty);
             Transform t = g.transform;
-            if (parts.Length > 0 && t.localPosition.ToString() != Vector3.zero.ToString()) parts += " at " + t.localPosition;
-            if (parts.Length > 0 && t.localScale.ToString() != Vector3.one.ToString()) parts += " scale " + t.localScale;
+            if (t.localPosition.ToString() != Vector3.zero.ToString()) parts += " at " + t.localPosition;
+            if (t.eulerAngles.ToString() != Vector3.zero.ToString()) parts += " rotation " + t.eulerAngles;
+            if (t.localScale.ToString() != Vector3.one.ToString()) parts += " scale " + t.localScale;
             if (parts.Length > 0) sb.AppendLine("  " + g.name + ":" + parts);
         }
         return sb.ToString();

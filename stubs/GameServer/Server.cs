@@ -93,6 +93,7 @@ namespace GameServer
                     return;
                 case "GET /werun/user/game/qr":
                     string token = Guid.NewGuid().ToString("N");
+                    Console.WriteLine("qrUrl " + BaseUrl + "/scan/" + token);
                     Reply(ctx, true, new { qrUrl = BaseUrl + "/scan/" + token, token });
                     return;
                 case "GET /werun/user/game/logout":

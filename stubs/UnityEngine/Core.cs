@@ -268,6 +268,17 @@ namespace UnityEngine
             SceneManagement.SceneManager.EndOfFrame();
         }
 
+        /// <summary>Destroys every object, tween and pending load, for a fresh start.</summary>
+        public static void Reset()
+        {
+            GameObject.all.ToList().ForEach(g => g.Kill());
+            DG.Tweening.DOTween.tweens.Clear();
+            SceneManagement.SceneManager.Reset();
+            Input.down.Clear();
+            errors.Clear();
+            Time.timeScale = 1;
+        }
+
         /// <summary>Runs the host's clock forward in frames of a thirtieth of a second.</summary>
         public static void Run(float seconds)
         {

@@ -20,9 +20,11 @@ namespace UnityEngine
     {
         public string error;
         public byte[] bytes;
+        readonly string url;
 
         public WWW(string url)
         {
+            this.url = url;
             try
             {
                 if (url.StartsWith("file://")) bytes = File.ReadAllBytes(url.Substring(7));
@@ -46,7 +48,7 @@ namespace UnityEngine
             }
         }
 
-        public AudioClip GetAudioClip() => new AudioClip { name = "clip" + bytes?.Length };
+        public AudioClip GetAudioClip() => new AudioClip { name = Path.GetFileName(url) };
     }
 
     public class AndroidJavaObject : IDisposable
@@ -128,6 +130,12 @@ namespace UnityEngine.SceneManagement
             AsyncOperation operation = new AsyncOperation { scene = sceneName };
             loading.Add(operation);
             return operation;
+        }
+
+        internal static void Reset()
+        {
+            loading.Clear();
+            next = null;
         }
 
         // At the end of the frame: objects not kept are destroyed, then the scene is built.
