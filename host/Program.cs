@@ -64,6 +64,9 @@ public static class Host
 
     static void WireMainUI()
     {
+        GameObject startRun = ((Component)Get(One<UIMain>(), "opertaionManager", "btn_StartRun")).gameObject;
+        startRun.AddComponent<UIButton>();
+        startRun.AddComponent<UIButtonAudio>();
         ((GameObject)Get(One<UIStartRun>(), "opertaionManager", "songsPan", "newObjectPooler", "prefab")).AddComponent<UIStartRunMusicItem>();
 
         Component pan = (Component)Get(One<UISystemInfo>(), "operationManager", "infoPan");
