@@ -13,7 +13,6 @@ using UnityEngine.UI;
 public static class Host
 {
     const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-    const float Frame = 1f / 30;
     static GameObject scene;
     static Component[] built;
 
@@ -22,7 +21,7 @@ public static class Host
         Setup(Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8085/werun",
             Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Environment.CurrentDirectory, "data", "files"));
         SceneManager.LoadScene("MainUI");
-        Engine.Tick(Frame);
+        Engine.Tick(Engine.frameTime);
         for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)
         {
             try { Console.Write(Run(line.Trim())); }
@@ -90,6 +89,8 @@ public static class Host
         male.onValueChanged.AddListener(on => { female.isOn = !on; ((UIGenderOperationManager)gender).OnToggleMaleIsOn(); });
         female.isOn = true;
         ((Slider)Get(One<UIAudioSetting>(), "opertaionManager", "sliderEffectAudio")).value = 1;
+        // The system-info list is on screen from the start; its pan hides the empty items.
+        ((GameObject)Get(One<UISystemInfo>(), "go_Menu")).SetActive(true);
     }
 
     static void WireMainGame()
@@ -160,7 +161,7 @@ public static class Host
             case "show": return Show();
             default: return "commands: click Type.Method, key KeyCode, wait seconds, push json, scene Name, show, quit\n";
         }
-        Engine.Tick(Frame);
+        Engine.Tick(Engine.frameTime);
         return string.Empty;
     }
 

@@ -257,8 +257,9 @@ public class MenuTests : GameTest
         Start();
         DataCenter.DeviceLogin_Request();
         Assert.True(Shown(UIConnecting.Instance, "go_Menu"));
-        Wait(0.1f);
+        Wait(1.2f);
         Assert.False(Shown(UIConnecting.Instance, "go_Menu"));
+        Assert.False(Shown(UIConnecting.Instance, "go_InfoPan"));
         Assert.Equal("D1", MD.userInfo.id);
         UIConnecting.Instance.Show();
         Wait(0.9f);

@@ -119,11 +119,12 @@ public class PanelTests : GameTest
     {
         Start();
         Run("push {\"type\":\"0\",\"steps\":\"120\",\"userName\":\"Bob\"}");
+        Wait(0.1f);
+        Assert.Equal("Bob今日跑了<color=#ffff00ff>120</color>步!", Text(InfoItems[0], "txt_Info"));
         Run("push {\"type\":\"2\",\"message\":\"新歌上线\"}");
         Run("push {\"type\":\"3\",\"message\":\"ignored\"}");
         Run("push {\"type\":\"1\",\"message\":\"hello\"}");
         Assert.True(Get<GameObject>(UISystemInfo.Instance, "go_Menu").activeSelf);
-        Assert.Equal("Bob今日跑了<color=#ffff00ff>120</color>步!", Text(InfoItems[0], "txt_Info"));
         Assert.Equal("新歌上线", Text(InfoItems[1], "txt_Info"));
         Assert.Equal(new[] { true, true, false }, InfoItems.Take(3).Select(i => i.gameObject.activeSelf));
         Assert.Equal(2, MD.pushListData.Count);

@@ -279,10 +279,12 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
-        /// <summary>Runs the host's clock forward in frames of a thirtieth of a second.</summary>
+        /// <summary>Runs the host's clock forward in frames of 1/32 second, a step that adds up exactly.</summary>
+        public const float frameTime = 1f / 32;
+
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds - 0.0001f; t += 1f / 30) Tick(1f / 30);
+            for (float t = 0; t < seconds - 0.0001f; t += frameTime) Tick(frameTime);
         }
 
         // Unity calls a message on the most derived class that declares it.
