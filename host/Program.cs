@@ -142,7 +142,8 @@ public static class Host
 
     static FieldInfo Field(Type type, string name) => type == null ? null : type.GetField(name, Fields | BindingFlags.DeclaredOnly) ?? Field(type.BaseType, name);
 
-    static object Get(object o, params string[] path) => path.Aggregate(o, (v, name) => Field(v.GetType(), name)?.GetValue(v));
+    /// <summary>A field of a live object, private or not, along a path of field names.</summary>
+    public static object Get(object o, params string[] path) => path.Aggregate(o, (v, name) => Field(v.GetType(), name)?.GetValue(v));
 
     static void Set(object o, string name, object value) => Field(o.GetType(), name).SetValue(o, value);
 

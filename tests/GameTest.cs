@@ -44,18 +44,7 @@ public abstract class GameTest : IDisposable
 
     protected static void Wait(float seconds) => Engine.Run(seconds);
 
-    /// <summary>A private field of a live object, along a path of field names.</summary>
-    protected static T Get<T>(object o, params string[] path)
-    {
-        foreach (string name in path)
-        {
-            Type t = o.GetType();
-            FieldInfo f = null;
-            while (f == null && t != null) { f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly); t = t.BaseType; }
-            o = f.GetValue(o);
-        }
-        return (T)o;
-    }
+    protected static T Get<T>(object o, params string[] path) => (T)Host.Get(o, path);
 
     protected static string Text(object o, params string[] path) => Get<UnityEngine.UI.Text>(o, path).text;
 
