@@ -51,13 +51,12 @@ namespace UnityEngine
         public AudioClip GetAudioClip() => new AudioClip { name = Path.GetFileName(url) };
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// <summary>Stand-in only: the app shell's answers by method name, set by the host.</summary>
         public static readonly Dictionary<string, object> shell = new Dictionary<string, object>();
 
         public T Call<T>(string methodName, params object[] args) => (T)shell[methodName];
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
