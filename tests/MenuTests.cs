@@ -41,7 +41,8 @@ public class MenuTests : GameTest
     {
         byte[] g = new byte[t.width * t.height];
         for (int i = 0; i < g.Length; i++) g[i] = (byte)(t.GetPixel(i % t.width, t.height - 1 - i / t.width).r * 255);
-        return new QRCodeReader().decode(new BinaryBitmap(new HybridBinarizer(new RGBLuminanceSource(g, t.width, t.height, RGBLuminanceSource.BitmapFormat.Gray8)))).Text;
+        return new QRCodeReader().decode(new BinaryBitmap(new HybridBinarizer(new RGBLuminanceSource(g, t.width, t.height, RGBLuminanceSource.BitmapFormat.Gray8))),
+            new System.Collections.Generic.Dictionary<DecodeHintType, object> { [DecodeHintType.PURE_BARCODE] = true }).Text;
     }
 
     [Fact]
