@@ -727,10 +727,10 @@ public class DataCenter : MonoBehaviour
         Dictionary<string, string> dic = new Dictionary<string, string>();
         dic.Add("userId", userId);
         // All four values are sent as JSON strings, not numbers, because the dictionary is string
-        // to string.
-        dic.Add("duration", duration.ToString());
+        // to string; fractions always with a point, whatever the device's locale.
+        dic.Add("duration", duration.ToString(System.Globalization.CultureInfo.InvariantCulture));
         dic.Add("stepNumber", stepNumber.ToString());
-        dic.Add("burnCalories", burnCalories.ToString());
+        dic.Add("burnCalories", burnCalories.ToString(System.Globalization.CultureInfo.InvariantCulture));
         Debug.Log(JsonMapper.ToJson(dic));
         DataServerUnity.Instance.Post(ConstURL.Url + ConstURL.UploadGameDataPath, JsonMapper.ToJson(dic),
             UploadGameData_Response);
@@ -822,22 +822,21 @@ public class DataCenter : MonoBehaviour
 
         data.status = (bool)jd["status"];
         data.error_code = (int)jd["code"];
-        data.body = new DataClass.GameUpdateApkURLData();
-        JsonData bodyJd = jd["body"];
-        // The body and its update flag are read before status is checked, so even a failed
-        // response must carry a body with update. url and fileMd5 are read only when update is
-        // true.
-        data.body.update = (bool)bodyJd["update"];
-        if (data.body.update)
-        {
-            data.body.url = (string)bodyJd["url"];
-            data.body.fileMd5 = (string)bodyJd["fileMd5"];
-        }
+        // Status is checked before the body is read, since a failed response may carry none.
         if (!data.status)
         {
             Debug.Log("error_code: " + data.error_code);
             MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.ErrorInfo.ToString(), data.msg));
             return;
+        }
+        data.body = new DataClass.GameUpdateApkURLData();
+        JsonData bodyJd = jd["body"];
+        // url and fileMd5 are read only when update is true.
+        data.body.update = (bool)bodyJd["update"];
+        if (data.body.update)
+        {
+            data.body.url = (string)bodyJd["url"];
+            data.body.fileMd5 = (string)bodyJd["fileMd5"];
         }
         MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.UpdateApkURL_Response.ToString(), data));
 
@@ -866,23 +865,23 @@ public class DataCenter : MonoBehaviour
         //成功后的操作
 
         Debug.Log(info);
-        // count and userRank are read before the status check, so the body must hold both ints
-        // even when status is false.
+        // Status is checked before count and userRank are read, since a failed response may carry
+        // no body.
         JsonData jd = JsonMapper.ToObject(info);
         DataClass.UserRank_Response data = new DataClass.UserRank_Response();
 
         data.status = (bool)jd["status"];
         data.error_code = (int)jd["code"];
-        data.body = new DataClass.UserRank();
-        JsonData bodyJd = jd["body"];
-        data.body.count = (int)bodyJd["count"];
-        data.body.userRank = (int)bodyJd["userRank"];
         if (!data.status)
         {
             Debug.Log("error_code: " + data.error_code);
             MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.ErrorInfo.ToString(), data.msg));
             return;
         }
+        data.body = new DataClass.UserRank();
+        JsonData bodyJd = jd["body"];
+        data.body.count = (int)bodyJd["count"];
+        data.body.userRank = (int)bodyJd["userRank"];
         MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.UserRank_Response.ToString(), data));
 
 

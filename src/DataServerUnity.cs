@@ -61,24 +61,24 @@ public class DataServerUnity : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
-        // On error the callback is never called, so callers waiting on it get no answer.
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.Log("Get WWW Error ----> " + www.error);
+            callBack(false, null);
         }
         else
         {
             callBack(true, www.texture);
         }
+        www.Dispose();
     }
     private IEnumerator IGetText(string url, System.Action<bool, string> callBack)
     {
         UnityWebRequest www = UnityWebRequest.Get(url);
-        // isError covers transport failures only; an HTTP error status still reaches the success
-        // branch with its body.
         yield return www.Send();
 
-        if (www.isError)
+        // isError covers transport failures only, so an HTTP error status is checked as well.
+        if (www.isError || www.responseCode >= 400)
         {
             Debug.Log("Get Request Text Error ---> " + www.error);
             callBack(false, string.Empty);
@@ -88,6 +88,7 @@ public class DataServerUnity : MonoBehaviour
             Debug.Log("Get Request Text Success");
             callBack(true, www.downloadHandler.text);
         }
+        www.Dispose();
     }
 
     // Get请求你，获取二进制数据
@@ -97,7 +98,7 @@ public class DataServerUnity : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.Send();
 
-        if (www.isError)
+        if (www.isError || www.responseCode >= 400)
         {
             Debug.Log("Get Request BinaryData Error ---> " + www.error);
             callBack(false, null);
@@ -107,6 +108,7 @@ public class DataServerUnity : MonoBehaviour
             Debug.Log("Get Request BinaryData Success");
             callBack(true, www.downloadHandler.data);
         }
+        www.Dispose();
     }
 
     // HttpPost方法
@@ -127,7 +129,7 @@ public class DataServerUnity : MonoBehaviour
 
         yield return www.Send();
 
-        if (www.isError)
+        if (www.isError || www.responseCode >= 400)
         {
             Debug.Log("Post Raw Data Error ---> " + www.error);
             callBack(false, string.Empty);
@@ -137,5 +139,6 @@ public class DataServerUnity : MonoBehaviour
             Debug.Log("Post Request Success");
             callBack(true, www.downloadHandler.text);
         }
+        www.Dispose();
     }
 }

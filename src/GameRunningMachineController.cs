@@ -81,10 +81,13 @@ public class GameRunningMachineController : MonoBehaviour
 		canvasGroup_TrackFX.transform.DOScale (new Vector3(1.03f, 1.03f, 1.03f), 0.3f).SetEase (Ease.OutCubic);
 	}
 
-	void Reset()
+	void Reset(bool isTrackFX = true)
 	{
-		canvasGroup_TrackFX.alpha  = 1;
-		canvasGroup_TrackFX.transform.localScale = Vector3.one;
+		if (isTrackFX)
+		{
+			canvasGroup_TrackFX.alpha  = 1;
+			canvasGroup_TrackFX.transform.localScale = Vector3.one;
+		}
 
 		// Color takes 0-1 floats, so 255 clamps to white; only the zero alpha matters.
 		img_LeftLightIn.color = new Color (255, 255, 255, 0);
@@ -98,8 +101,11 @@ public class GameRunningMachineController : MonoBehaviour
 		img_RightLightIn1.transform.localPosition = v3_RightInStartPos;
 
 		// Pending fades on the overlay are killed only after the values are reset.
-		canvasGroup_TrackFX.DOKill ();
-		canvasGroup_TrackFX.transform.DOKill ();
+		if (isTrackFX)
+		{
+			canvasGroup_TrackFX.DOKill ();
+			canvasGroup_TrackFX.transform.DOKill ();
+		}
 	}
 
 	/// <summary>
@@ -249,7 +255,8 @@ public class GameRunningMachineController : MonoBehaviour
 		{
 			yield return new WaitForSeconds (1.0f);
 
-			Reset ();
+			// The sweep resets the inner lights only; the step overlay keeps its own fade.
+			Reset (false);
 			FXLightInAnim ();
 			
 			yield return new WaitForSeconds (0.5f);

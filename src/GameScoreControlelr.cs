@@ -28,7 +28,7 @@ public class GameScoreControlelr : MonoBehaviour
 	public void UpdateUI()
 	{
 		// Kill first so rapid steps restart the pop from 1.5 instead of mixing scales.
-		txt_Score.DOKill ();
+		txt_Score.transform.DOKill ();
 		txt_Score.text = MD_Net.GameTotalSteps.ToString ();
 		txt_Score.transform.localScale = new Vector3 (1.5f, 1.5f, 1.5f);
 		txt_Score.transform.DOScale (Vector3.one, 0.3f).SetEase (Ease.InOutBack);

@@ -38,6 +38,8 @@ public class UIAnnouncementOperationManager : MonoBehaviour {
         // End X far enough left for the whole text to clear the box, e.g. 600 - (1300 + 200) =
         // -900.
         width = startPosX - (widthDefault + txt_Info.preferredWidth);
+        // An earlier notice's scroll is stopped so it launches no more moves.
+        StopAllCoroutines();
         StartCoroutine(IRollingAnnouncement());
     }
 

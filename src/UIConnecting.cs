@@ -53,7 +53,9 @@ public class UIConnecting : MonoBehaviour {
     // 显示UI，超时后显示提示面板
     public void Show()
     {
-        // Started by name so it can be stopped by name; each call adds another coroutine.
+        // Started by name so it can be stopped by name; an earlier wait is stopped so it cannot
+        // open the panel early.
+        StopCoroutine("IShow");
         StartCoroutine("IShow");
     }
 

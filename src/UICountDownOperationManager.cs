@@ -34,6 +34,11 @@ public class UICountDownOperationManager : MonoBehaviour
         txt_CountDown.text = countDown.ToString();
 
         AudioManager.Instance.PlayCountDownMainMusic();
+        // A countdown still running is stopped so only one hides the screen and calls back.
+        if (cor_CountDown != null)
+        {
+            StopCoroutine(cor_CountDown);
+        }
         cor_CountDown = StartCoroutine(ICountDown(callBack));
     }
 

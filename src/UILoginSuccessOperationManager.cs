@@ -19,7 +19,7 @@ public class UILoginSuccessOperationManager : MonoBehaviour
     [SerializeField]
     Text txt_Name;
     /// <summary>
-    /// Replaced with a new texture on every refresh.
+    /// Replaced with a new texture on every refresh; the old one is destroyed.
     /// </summary>
     Texture2D tex2D;
 
@@ -53,6 +53,10 @@ public class UILoginSuccessOperationManager : MonoBehaviour
     {
         // The 465x465 size is a starting size only, because LoadImage resizes the texture to the
         // decoded image.
+        if (tex2D != null)
+        {
+            Destroy(tex2D);
+        }
         tex2D = new Texture2D(465, 465);
         tex2D.wrapMode = TextureWrapMode.Clamp;
         // If the bytes fail to decode, the texture is left unchanged.

@@ -44,10 +44,11 @@ public class UIStartRunSongsPan : MonoBehaviour
             go.SetActive(true);
             // Card i sits at i*520, so index 0 starts centred.
             go.transform.localPosition = new Vector3(i * float_XPos, 0, 0);
+            // A pooled card may still be turned from earlier moves; index 0 faces forward.
+            go.transform.localRotation = Quaternion.identity;
             if (i != 0)
             {
-                // Cards to the right of the centre are turned toward it; index 0 keeps whatever
-                // rotation its pooled object had.
+                // Cards to the right of the centre are turned toward it.
                 go.transform.localRotation = Quaternion.Euler(new Vector3(0, float_YRightRot, 0));
             }
             UIStartRunMusicItem item = go.GetComponent<UIStartRunMusicItem>();
@@ -62,8 +63,9 @@ public class UIStartRunSongsPan : MonoBehaviour
     public void LeftMove()
     {
         DisableInput();
-        // Already at the first song: input must be re-enabled here since no tween will do it.
-        if (int_SongIndex == 0)
+        // Already at the first song, or left of it on an empty list: input must be re-enabled
+        // here since no tween will do it.
+        if (int_SongIndex <= 0)
         {
             int_SongIndex = 0;
             EnableInput();
@@ -94,7 +96,7 @@ public class UIStartRunSongsPan : MonoBehaviour
     {
         DisableInput();
         // At the last song, or with an empty list, nothing moves and input is re-enabled at once.
-        if (int_SongIndex == MD.musicDownladListData.Count - 1)
+        if (int_SongIndex >= MD.musicDownladListData.Count - 1)
         {
             int_SongIndex = MD.musicDownladListData.Count - 1;
             EnableInput();

@@ -42,7 +42,11 @@ public class UIUserInfoOperationManager : MonoBehaviour
     public void SetHeadIcon()
     {
         // A new texture is made each call; LoadImage replaces the 150x150 size with the decoded
-        // image's size.
+        // image's size. The previous one is destroyed.
+        if (tex2D != null)
+        {
+            Destroy(tex2D);
+        }
         tex2D = new Texture2D(150, 150);
         tex2D.wrapMode = TextureWrapMode.Clamp;
         tex2D.LoadImage(MD.headIcon);                                                   //载入图片

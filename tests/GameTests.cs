@@ -73,6 +73,10 @@ public class GameTests : GameTest
         Wait(0.3f);
         Assert.Equal("-520/-80,0/0", Xs());
         Assert.Equal(1, MD.musicIndex);
+        bool? cover = null;
+        DataServerUnity.Instance.Get(server.BaseUrl + "/files/none.png", (bool ok, Texture2D tex) => cover = ok);
+        Wait(0.1f);
+        Assert.False(cover);
 
         Run("click UIStartRunOperationManager.OnBtnStartClick");
         Assert.True(Audio("audioSource_Main").isPlaying && !Audio("audioSource_Main").loop);
@@ -86,6 +90,24 @@ public class GameTests : GameTest
         Assert.True(GameController.Instance);
         Assert.Equal(UIType.UICountDown, Screen);
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void EmptySongListKeepsInput()
+    {
+        Start();
+        User();
+        Run("click UIMainOperationManager.OnBtnStartRunClick");
+        Wait(1);
+        MD.musicTypeData[0].id = "9";
+        Run("click UISelectMusicTypeOperationManager.OnBtnType1Click");
+        Wait(1);
+        Assert.Equal(UIType.UIStartRun, Screen);
+        Run("click UIStartRunOperationManager.OnBtnRightClick");
+        Assert.True(EventSystemController.canInput);
+        Run("click UIStartRunOperationManager.OnBtnLeftClick");
+        Assert.True(EventSystemController.canInput);
+        Assert.Equal(0, MD.musicIndex);
     }
 
     [Fact]
@@ -162,6 +184,8 @@ public class GameTests : GameTest
         Assert.Equal(",,", Colours());
         Step(499);
         Assert.Equal("track0,line0,lineIn0", Colours());
+        Wait(1.2f);
+        Assert.Equal(0, Get<CanvasGroup>(track, "canvasGroup_TrackFX").alpha);
         Step(999);
         Assert.Equal("track1,line0,lineIn1", Colours());
         Step(1999);

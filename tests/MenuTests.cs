@@ -214,7 +214,7 @@ public class MenuTests : GameTest
     public void ServerRefusalShowsServerMessage()
     {
         Start();
-        string device = ConstURL.DeviceLoginPath, types = ConstURL.MusicTypePath;
+        string device = ConstURL.DeviceLoginPath, types = ConstURL.MusicTypePath, update = ConstURL.GameCheckUpdatePath, rank = ConstURL.UserRank;
         try
         {
             // Both paths answer status false with a msg; only some replies read that msg.
@@ -229,11 +229,24 @@ public class MenuTests : GameTest
             DataCenter.MusicType_Request();
             Wait(0.1f);
             Assert.Equal("未知错误", Popup);
+
+            // Refusals with no body: the update check (sent to the register reply) and the rank.
+            ConstURL.GameCheckUpdatePath = ConstURL.RegistPath;
+            ConstURL.UserRank = ConstURL.TokenPath;
+            foreach (System.Action request in new System.Action[] { () => DataCenter.UpdateApkURL("1", "1"), () => DataCenter.GetUserRank("u1") })
+            {
+                Run("click UIErrorInfoOperationManager.OnBtnOKClick");
+                request();
+                Wait(0.1f);
+                Assert.Equal("未知错误", Popup);
+            }
         }
         finally
         {
             ConstURL.DeviceLoginPath = device;
             ConstURL.MusicTypePath = types;
+            ConstURL.GameCheckUpdatePath = update;
+            ConstURL.UserRank = rank;
         }
         Assert.Empty(Engine.errors);
     }

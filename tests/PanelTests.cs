@@ -158,6 +158,13 @@ public class PanelTests : GameTest
         Assert.Equal(600f, item.localPosition.x);
         Wait(30);
         Assert.Equal(600f, item.localPosition.x);
+
+        // A second notice during the first's scroll: only the new one moves, 1340 units in 740 / 30 s.
+        Run("push {\"type\":\"1\",\"message\":\"hello\"}");
+        Wait(10);
+        Run("push {\"type\":\"1\",\"message\":\"hi\"}");
+        Wait(20);
+        Assert.InRange(item.localPosition.x, 600 - 1340 * 20 / (740 / 30f) - 5, 600 - 1340 * 20 / (740 / 30f) + 5);
         Assert.Empty(Engine.errors);
     }
 

@@ -23,7 +23,12 @@ namespace UnityEngine
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static void Destroy(Object o) => ((o as GameObject) ?? ((Component)o).gameObject).Kill();
+        // An asset such as a texture only becomes null.
+        public static void Destroy(Object o)
+        {
+            if (o is GameObject || o is Component) ((o as GameObject) ?? ((Component)o).gameObject).Kill();
+            else o.destroyed = true;
+        }
 
         public static void DontDestroyOnLoad(Object o) => ((o as GameObject) ?? ((Component)o).gameObject).Root.keep = true;
 

@@ -49,6 +49,9 @@ namespace UnityEngine
         }
 
         public AudioClip GetAudioClip() => new AudioClip { name = Path.GetFileName(url) };
+
+        // The bytes are already read; nothing native to release here.
+        public void Dispose() { }
     }
 
     public class AndroidJavaObject
@@ -80,6 +83,7 @@ namespace UnityEngine.Networking
         public const string kHttpVerbPOST = "POST";
         public string method = "GET", error;
         public bool isError;
+        public long responseCode;
         public DownloadHandler downloadHandler = new DownloadHandler();
         string url, contentType;
         byte[] body;
@@ -97,10 +101,17 @@ namespace UnityEngine.Networking
                 request.Content = new ByteArrayContent(body);
                 request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
             }
-            try { downloadHandler.data = Read(http.Send(request)); }
+            try
+            {
+                HttpResponseMessage response = http.Send(request);
+                responseCode = (long)response.StatusCode;
+                downloadHandler.data = Read(response);
+            }
             catch (Exception e) { isError = true; error = e.Message; }
             return new AsyncOperation { isDone = true };
         }
+
+        public void Dispose() { }
 
         internal static byte[] Read(HttpResponseMessage response)
         {
