@@ -164,7 +164,8 @@ public class PanelTests : GameTest
         Wait(10);
         Run("push {\"type\":\"1\",\"message\":\"hi\"}");
         Wait(20);
-        Assert.InRange(item.localPosition.x, 600 - 1340 * 20 / (740 / 30f) - 5, 600 - 1340 * 20 / (740 / 30f) + 5);
+        float single = 600 - 1340 * 20 / (740 / 30f);
+        Assert.InRange(item.localPosition.x, single - 5, single + 5);
         Assert.Empty(Engine.errors);
     }
 
