@@ -63,10 +63,6 @@ public class LocalUserInfoHandler : MonoBehaviour
     private static void GetNativeUserLoginInfo()
     {
         string json = File.ReadAllText(filePath);
-        UserData data = new UserData();
-        // JsonMapper builds a fresh object, so the one created just above is dropped.
-        data = JsonMapper.ToObject<UserData>(json);
-
-        MD.userInfo = data;
+        MD.userInfo = JsonMapper.ToObject<UserData>(json);
     }
 }

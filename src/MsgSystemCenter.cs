@@ -176,9 +176,8 @@ public class MsgSystemCenter : MonoBehaviour
         {
             //跳转错误提示界面
             //传提示字段
-            string id = (string)msg.data;
             // msg.data must be a string here; it is the text passed to the error screen.
-            UIErrorInfo.Instance.Show(id);
+            UIErrorInfo.Instance.Show((string)msg.data);
         }
         else if (msg.type == ALNOZOMsgEnum.NetInfoType.Logout_Response.ToString())
         {
@@ -236,8 +235,7 @@ public class MsgSystemCenter : MonoBehaviour
         }
         else if (msg.type == ALNOZOMsgEnum.NetInfoType.ErrorInfo.ToString())
         {
-            string str = (string)msg.data;
-            UIErrorInfo.Instance.Show(str);
+            UIErrorInfo.Instance.Show((string)msg.data);
         } 
         else if (msg.type == ALNOZOMsgEnum.NetInfoType.UserRank_Response.ToString())
         {

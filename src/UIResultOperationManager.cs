@@ -62,7 +62,7 @@ public class UIResultOperationManager : MonoBehaviour
             {
                 // Share of players ranked below this one, truncated: count 10, rank 4 gives
                 // (10-4)/10*100 = 60%.
-                txt_OverInfo.text = (int)(((float)(data.count - data.userRank) / (float)data.count) * 100) + "% 的玩家！";
+                txt_OverInfo.text = (int)(((float)(data.count - data.userRank) / data.count) * 100) + "% 的玩家！";
             }
         }
         else
@@ -78,8 +78,7 @@ public class UIResultOperationManager : MonoBehaviour
 
     void UploadData()
     {
-        int stepToday = 0;
-        stepToday = MD_Net.GameTotalSteps % 100;
+        int stepToday = MD_Net.GameTotalSteps % 100;
         // Upload and rank request only happen for a user with a vipId; otherwise ShowRank gets no
         // data from this call.
         if (MD.userInfo != null && MD.userInfo.vipId != null)
