@@ -338,7 +338,7 @@ public class DataCenter : MonoBehaviour
                     {
                         // The disabled-account text is fixed on the client rather than taken from
                         // the server's msg.
-                        MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.ErrorInfo.ToString(), "账号禁用"));
+                        MsgSystemHandler.BroadCastNetMsg(new ALNOZOMsg(ALNOZOMsgEnum.NetInfoType.ErrorInfo.ToString(), ErrorString.ACCOUNT_DISABLE));
                         return;
                     }
                 }

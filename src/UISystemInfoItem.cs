@@ -22,7 +22,7 @@ public class UISystemInfoItem : MonoBehaviour
         if (data.type == "0")
         {
             frameAnim.ShowLoopAnim();
-            txt_Info.text = data.userName + "今日跑了<color=#ffff00ff>" + data.steps + "</color>步!";
+            txt_Info.text = data.userName + "今日跑了" + ColorTextTool.Yellow + data.steps + ColorTextTool.ColorEnd + "步!";
         }
         if (data.type == "2")
         {
